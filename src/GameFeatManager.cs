@@ -12,16 +12,17 @@ public class GameFeatManager : MonoBehaviour {
 		// scene.
 		DontDestroyOnLoad(gameObject);
 		gameObject.name = "GameFeatManager";
+
+		// 各種オブジェクトの初期化
+		unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		// The activity and plugin are kept for visibleIconAd and invisibleIconAd, which the title
+		// calls before this object's Start has run.
+		activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		plugin = new AndroidJavaClass("jp.basicinc.gamefeat.android.unity.GameFeatUnityPlugin");
 	}
 	
 	void Start () {
 
-		// 各種オブジェクトの初期化
-		unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		// The activity and plugin are kept for visibleIconAd and invisibleIconAd. They stay null
-		// until Start has run.
-		activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-		plugin = new AndroidJavaClass("jp.basicinc.gamefeat.android.unity.GameFeatUnityPlugin");
 		// SDKの初期化
 		// 第１引数...Androidのcontext（アクティビティ）
 		// 第２引数...アプリ内通貨利用時のポップアップの表示フラグ（trueで表示 falseで非表示)

@@ -139,6 +139,11 @@ public class TwitterController : MonoBehaviour {
 		}
 	}
 
+	IEnumerator ShowSuccess(){
+		Instantiate(success);
+		yield break;
+	}
+
 	#endif
 
 }

@@ -1,0 +1,39 @@
+// The start: does the host's part. Loads the Title scene, then reads commands from standard input:
+//   <object> <method> [arg]   a tap: sends the method to an active object, then runs one frame
+//   open <prefab>             instantiates a prefab that the full game's other scripts open
+//   wait <seconds>            runs frames
+//   look                      prints what the screen shows
+// The save folder is the argument (default "save"). At end of input PlayerPrefs are saved.
+using System;
+using System.Globalization;
+using UnityEngine;
+
+Host.Reset(args.Length > 0 ? args[0] : "save");
+TitleScene.Register();
+Host.LoadScene("Title");
+Host.Frame();
+string line;
+while ((line = Console.ReadLine()) != null)
+{
+	var words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+	if (words.Length == 0) continue;
+	Console.WriteLine("> " + line);
+	if (words[0] == "look") TitleScene.Look();
+	else if (words[0] == "wait") Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+	else if (words[0] == "open" && TitleScene.Prefabs.ContainsKey(words[1]))
+	{
+		UnityEngine.Object.Instantiate(TitleScene.Prefabs[words[1]]).name = words[1];
+		Host.Frame();
+	}
+	else
+	{
+		var target = GameObject.Find(words[0]) ?? GameObject.Find(words[0] + "(Clone)");
+		if (target == null || words.Length < 2) Console.WriteLine("no such object or method: " + line);
+		else
+		{
+			target.SendMessage(words[1], words.Length > 2 ? words[2] : null);
+			Host.Frame();
+		}
+	}
+}
+Host.Stop();

@@ -1,0 +1,8 @@
+
+public partial class SoundManager
+{
+	public enum ENUM_VOICE : int{
+		NEKO,
+		NONE = 99,
+	};
+}
