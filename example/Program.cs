@@ -1,6 +1,7 @@
 // The start: does the host's part. Loads the Title scene, then reads commands from standard input:
 //   <object> <method> [arg]   a tap: sends the method to an active object, then runs one frame
-//   open <prefab>             instantiates a prefab that the full game's other scripts open
+//   open <prefab> [status]    instantiates a prefab that the full game's other scripts open,
+//                             setting the status that they set first
 //   wait <seconds>            runs frames
 //   look                      prints what the screen shows
 // The save folder is the argument (default "save"). At end of input PlayerPrefs are saved.
@@ -22,6 +23,9 @@ while ((line = Console.ReadLine()) != null)
 	else if (words[0] == "wait") Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
 	else if (words[0] == "open" && TitleScene.Prefabs.ContainsKey(words[1]))
 	{
+		// The status that the script opening it sets first, such as CLEAR for StageClear.
+		if (words.Length > 2)
+			GameObject.Find("GameManager").GetComponent<GameManager>().gameStatus = Enum.Parse<GameManager.GAME_STATUS>(words[2]);
 		UnityEngine.Object.Instantiate(TitleScene.Prefabs[words[1]]).name = words[1];
 		Host.Frame();
 	}
