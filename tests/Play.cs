@@ -56,7 +56,7 @@ public sealed class Play : IDisposable
 
 	public void Dispose()
 	{
-		Printed();
 		Console.SetOut(console);
+		Printed();
 	}
 }

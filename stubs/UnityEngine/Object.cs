@@ -99,7 +99,9 @@ namespace UnityEngine
 		/// <summary>Runs the named method, private too, up to its first yield.</summary>
 		public void StartCoroutine(string methodName, object value = null)
 		{
-			if (Host.Invoke(this, Host.Method(this, methodName), value) is System.Collections.IEnumerator routine)
+			var method = Host.Method(this, methodName);
+			if (method == null) Debug.LogError("Coroutine '" + methodName + "' couldn't be started");
+			else if (Host.Invoke(this, method, value) is System.Collections.IEnumerator routine)
 				Host.Step(this, new Host.Routine { body = routine });
 		}
 	}
