@@ -57,6 +57,7 @@ public sealed class Play : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(console);
+		Directory.Delete(Folder, true);
 		Printed();
 	}
 }
