@@ -10,9 +10,7 @@ using System.Globalization;
 using UnityEngine;
 
 Host.Reset(args.Length > 0 ? args[0] : "save");
-TitleScene.Register();
-Host.LoadScene("Title");
-Host.Frame();
+TitleScene.Start();
 string line;
 while ((line = Console.ReadLine()) != null)
 {
@@ -26,18 +24,13 @@ while ((line = Console.ReadLine()) != null)
 		// The status that the script opening it sets first, such as CLEAR for StageClear.
 		if (words.Length > 2)
 			GameObject.Find("GameManager").GetComponent<GameManager>().gameStatus = Enum.Parse<GameManager.GAME_STATUS>(words[2]);
-		UnityEngine.Object.Instantiate(TitleScene.Prefabs[words[1]]).name = words[1];
-		Host.Frame();
+		TitleScene.Open(words[1]);
 	}
 	else
 	{
-		var target = GameObject.Find(words[0]) ?? GameObject.Find(words[0] + "(Clone)");
+		var target = TitleScene.Find(words[0]);
 		if (target == null || words.Length < 2) Console.WriteLine("no such object or method: " + line);
-		else
-		{
-			target.SendMessage(words[1], words.Length > 2 ? words[2] : null);
-			Host.Frame();
-		}
+		else TitleScene.Tap(target, words[1], words.Length > 2 ? words[2] : null);
 	}
 }
 Host.Stop();

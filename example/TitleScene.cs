@@ -11,7 +11,32 @@ public static class TitleScene
 	/// <summary>The prefabs of the last build, by name.</summary>
 	public static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
 
-	public static void Register() => Host.Scenes["Title"] = Build;
+	/// <summary>Loads the Title scene and runs its first frame, as the player's start does.</summary>
+	public static void Start()
+	{
+		Host.Scenes["Title"] = Build;
+		Host.LoadScene("Title");
+		Host.Frame();
+	}
+
+	/// <summary>An active object by name; one the game instantiated carries "(Clone)".</summary>
+	public static GameObject Find(string name) => GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
+
+	/// <summary>A tap: sends the method to the object, then runs one frame.</summary>
+	public static void Tap(GameObject target, string method, string arg)
+	{
+		target.SendMessage(method, arg);
+		Host.Frame();
+	}
+
+	/// <summary>Opens a prefab as the full game's other scripts do, then runs one frame.</summary>
+	public static GameObject Open(string prefab)
+	{
+		var obj = UnityEngine.Object.Instantiate(Prefabs[prefab]);
+		obj.name = prefab;
+		Host.Frame();
+		return obj;
+	}
 
 	static GameObject Obj(string name, GameObject parent = null, bool active = true)
 	{

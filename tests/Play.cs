@@ -21,14 +21,12 @@ public sealed class Play : IDisposable
 		Host.Reset(Folder);
 		prefs?.Invoke();
 		TitleScene.cmFlag = cmFlag;
-		TitleScene.Register();
-		Host.LoadScene("Title");
-		Host.Frame();
+		TitleScene.Start();
 	}
 
 	public GameManager Manager => Find("GameManager").GetComponent<GameManager>();
 
-	public static GameObject Find(string name) => GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
+	public static GameObject Find(string name) => TitleScene.Find(name);
 	public static string Sprite(string name) => Find(name).GetComponent<UISprite>().spriteName;
 
 	/// <summary>What was printed since the last call.</summary>
@@ -40,19 +38,8 @@ public sealed class Play : IDisposable
 		return text;
 	}
 
-	public void Tap(string name, string method, string arg = null)
-	{
-		Find(name).SendMessage(method, arg);
-		Host.Frame();
-	}
-
-	public GameObject Open(string prefab)
-	{
-		var obj = UnityEngine.Object.Instantiate(TitleScene.Prefabs[prefab]);
-		obj.name = prefab;
-		Host.Frame();
-		return obj;
-	}
+	public void Tap(string name, string method, string arg = null) => TitleScene.Tap(Find(name), method, arg);
+	public GameObject Open(string prefab) => TitleScene.Open(prefab);
 
 	public void Dispose()
 	{

@@ -77,7 +77,7 @@ namespace UnityEngine
 			}
 			foreach (var b in behaviours.Where(Runs)) Invoke(b, Method(b, "Update"), null);
 			// Coroutines go on while their object lives, whether it is shown or not.
-			foreach (var b in Behaviours())
+			foreach (var b in behaviours)
 				foreach (var r in b.routines.ToArray())
 					if (!b.destroyed && Time.frameCount > r.frame && Time.time >= r.at) Step(b, r);
 
