@@ -82,8 +82,13 @@ public class PresentController : MonoBehaviour
 		}
 
 		// On Android, Application.dataPath is the APK, so this jar: URL points into its assets
-		// folder. It is readable through WWW, not through File.
+		// folder. It is readable through WWW, not through File. On iOS the same files are in the
+		// streaming assets folder.
+		#if UNITY_IOS
+		path = "file://" + Application.streamingAssetsPath + "/" + textFileName;
+		#else
 		path = "jar:file://" + Application.dataPath + "!/assets/" + textFileName;
+		#endif
 		WWW www = new WWW(path);
 		yield return www;
 

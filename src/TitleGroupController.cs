@@ -52,10 +52,10 @@ public class TitleGroupController : MonoBehaviour {
 	public void OpneStageSelect(){
 		// The status is read here before it is overwritten with STAGE_SELECT below. The ad
 		// coroutine runs only after a clear or game over, and the button sound plays only from the
-		// title.
+		// title. It runs on the GameManager, because this object is hidden below, which would stop it.
 		if(gameManager.gameStatus == GameManager.GAME_STATUS.CLEAR ||
 		   gameManager.gameStatus == GameManager.GAME_STATUS.GAMEOVER){
-			StartCoroutine("ShowAd");
+			gameManager.StartCoroutine(ShowAd());
 		}else if(gameManager.gameStatus == GameManager.GAME_STATUS.TITLE){
 			SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.BUTTON, 0.3f);
 		}

@@ -97,7 +97,11 @@ public class TwitterController : MonoBehaviour {
 			tweet = tweet + TWSTR_URL_EN;
 		}
 
+		#if UNITY_IOS
+		path = "file://" + Application.streamingAssetsPath + "/" + textFileName;
+		#else
 		path = "jar:file://" + Application.dataPath + "!/assets/" + textFileName;		
+		#endif
 		WWW www = new WWW(path);
 		yield return www;
 		path = Application.persistentDataPath + "/" + textFileName;

@@ -76,7 +76,6 @@ namespace UnityEngine
 				Invoke(b, Method(b, "Start"), null);
 			}
 			foreach (var b in behaviours.Where(Runs)) Invoke(b, Method(b, "Update"), null);
-			// Coroutines go on while their object lives, whether it is shown or not.
 			foreach (var b in behaviours)
 				foreach (var r in b.routines.ToArray())
 					if (!b.destroyed && Time.frameCount > r.frame && Time.time >= r.at) Step(b, r);
@@ -129,6 +128,13 @@ namespace UnityEngine
 				Invoke(b, Method(b, "Awake"), null);
 			}
 			foreach (var t in g.transform.children.ToArray()) Awaken(t.gameObject);
+		}
+
+		/// <summary>Stops the coroutines of a hidden object and its children, as Unity does.</summary>
+		internal static void StopRoutines(GameObject g)
+		{
+			foreach (var b in g.components.OfType<MonoBehaviour>()) b.routines.Clear();
+			foreach (var t in g.transform.children) StopRoutines(t.gameObject);
 		}
 
 		internal static void Step(MonoBehaviour owner, Routine r)

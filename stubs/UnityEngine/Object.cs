@@ -48,6 +48,7 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			activeSelf = value;
+			if (!value) Host.StopRoutines(this);
 			Host.Awaken(this);
 		}
 
@@ -104,6 +105,8 @@ namespace UnityEngine
 			else if (Host.Invoke(this, method, value) is System.Collections.IEnumerator routine)
 				Host.Step(this, new Host.Routine { body = routine });
 		}
+
+		public void StartCoroutine(System.Collections.IEnumerator routine) => Host.Step(this, new Host.Routine { body = routine });
 	}
 
 	public class Transform : Component
