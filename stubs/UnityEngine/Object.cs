@@ -103,7 +103,7 @@ namespace UnityEngine
 			var method = Host.Method(this, methodName);
 			if (method == null) Debug.LogError("Coroutine '" + methodName + "' couldn't be started");
 			else if (Host.Invoke(this, method, value) is System.Collections.IEnumerator routine)
-				Host.Step(this, new Host.Routine { body = routine });
+				StartCoroutine(routine);
 		}
 
 		public void StartCoroutine(System.Collections.IEnumerator routine) => Host.Step(this, new Host.Routine { body = routine });
