@@ -54,8 +54,8 @@ public class GameFeatManager : MonoBehaviour {
 		AndroidJavaClass clazz = new AndroidJavaClass("jp.basicinc.gamefeat.android.unity.GameFeatUnityPlugin");
 		
 		// UnityのcontextとなるAndroidのactivityを取得
-		AndroidJavaClass plyaerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject activity = plyaerClass.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
 		
 		// GameFeat固有の処理
 		clazz.CallStatic("initIconAd", activity);
@@ -67,8 +67,8 @@ public class GameFeatManager : MonoBehaviour {
 	public void TapWall(){
 		SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.BUTTON, 0.3f);
 		AndroidJavaObject gameFeatAppController = new AndroidJavaObject("jp.basicinc.gamefeat.android.sdk.controller.GameFeatAppController");
-		AndroidJavaClass plyaerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject activity = plyaerClass.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
 		gameFeatAppController.Call("show", activity);
        
 	}

@@ -10,7 +10,7 @@ public class StageClearController : MonoBehaviour
 	public GameObject titlePref;
 
 	public bool autoMoveFlg;
-	const float AUTO_MOVE_ITME = 3f;
+	const float AUTO_MOVE_TIME = 3f;
 	float time;
 	// Use this for initialization
 	void Awake()
@@ -39,7 +39,7 @@ public class StageClearController : MonoBehaviour
 		if (autoMoveFlg)
 		{
 			time += Time.deltaTime;
-			if (time >= AUTO_MOVE_ITME)
+			if (time >= AUTO_MOVE_TIME)
 			{
 				MoveTitle();
 			}
