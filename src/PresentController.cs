@@ -56,28 +56,28 @@ public class PresentController : MonoBehaviour
 			tweet = TWSTR_EN_1 + TWSTR_URL_EN;
 		}
 
-		string textFileName;
+		string pictureFileName;
 
 		if (gameManager.stageLock[9] == 2)
 		{
 			if (LocalizeManager.local == "Japanese")
 			{
-				textFileName = ALL_CLEAR;
+				pictureFileName = ALL_CLEAR;
 			}
 			else
 			{
-				textFileName = ALL_CLEAR_EN;
+				pictureFileName = ALL_CLEAR_EN;
 			}
 		}
 		else
 		{
 			if (LocalizeManager.local == "Japanese")
 			{
-				textFileName = NOT_ALL_CLEAR;
+				pictureFileName = NOT_ALL_CLEAR;
 			}
 			else
 			{
-				textFileName = NOT_ALL_CLEAR_EN;
+				pictureFileName = NOT_ALL_CLEAR_EN;
 			}
 		}
 
@@ -85,15 +85,15 @@ public class PresentController : MonoBehaviour
 		// folder. It is readable through WWW, not through File. On iOS the same files are in the
 		// streaming assets folder.
 		#if UNITY_IOS
-		path = "file://" + Application.streamingAssetsPath + "/" + textFileName;
+		path = "file://" + Application.streamingAssetsPath + "/" + pictureFileName;
 		#else
-		path = "jar:file://" + Application.dataPath + "!/assets/" + textFileName;
+		path = "jar:file://" + Application.dataPath + "!/assets/" + pictureFileName;
 		#endif
 		WWW www = new WWW(path);
 		yield return www;
 
 		// 一度セーブデータパスに保存し、そこから添付ファイルパスを指定する必要がある
-		path = Application.persistentDataPath + "/" + textFileName;
+		path = Application.persistentDataPath + "/" + pictureFileName;
 		// Overwrites any earlier copy with the same file name.
 		File.WriteAllBytes(path, www.bytes);
 

@@ -44,26 +44,26 @@ public class TwitterController : MonoBehaviour {
 	IEnumerator MakeTwitter(){
 		string path = string.Empty;
 
-		string textFileName_ja_1 = "sns_picture_ja_1.png";
-		string textFileName_ja_2 = "sns_picture_ja_2.png";
+		string pictureFileName_ja_1 = "sns_picture_ja_1.png";
+		string pictureFileName_ja_2 = "sns_picture_ja_2.png";
 
-		string textFileName_en_1 = "sns_picture_en_1.png";
-		string textFileName_en_2 = "sns_picture_en_2.png";
+		string pictureFileName_en_1 = "sns_picture_en_1.png";
+		string pictureFileName_en_2 = "sns_picture_en_2.png";
 
-		string textFileName = string.Empty;
+		string pictureFileName = string.Empty;
 		
 		if(PlayerPrefs.GetInt("tweet") == 0){
 			if(LocalizeManager.local == "Japanese"){
-				textFileName = textFileName_ja_1;
+				pictureFileName = pictureFileName_ja_1;
 			}else{
-				textFileName = textFileName_en_1;
+				pictureFileName = pictureFileName_en_1;
 			}
 			PlayerPrefs.SetInt("tweet", 1);
 		}else{
 			if(LocalizeManager.local == "Japanese"){
-				textFileName = textFileName_ja_2;
+				pictureFileName = pictureFileName_ja_2;
 			}else{
-				textFileName = textFileName_en_2;
+				pictureFileName = pictureFileName_en_2;
 			}
 			PlayerPrefs.SetInt("tweet", 0);
 		}
@@ -98,13 +98,13 @@ public class TwitterController : MonoBehaviour {
 		}
 
 		#if UNITY_IOS
-		path = "file://" + Application.streamingAssetsPath + "/" + textFileName;
+		path = "file://" + Application.streamingAssetsPath + "/" + pictureFileName;
 		#else
-		path = "jar:file://" + Application.dataPath + "!/assets/" + textFileName;		
+		path = "jar:file://" + Application.dataPath + "!/assets/" + pictureFileName;		
 		#endif
 		WWW www = new WWW(path);
 		yield return www;
-		path = Application.persistentDataPath + "/" + textFileName;
+		path = Application.persistentDataPath + "/" + pictureFileName;
 		File.WriteAllBytes (path, www.bytes);
 		SocialConnector.Share(tweet, string.Empty, path);
 		if(PlayerPrefs.GetInt("BarrierFlag") == 0 ){
