@@ -56,7 +56,6 @@ public class NekoNewsController : MonoBehaviour
 			Destroy(gameObject);
 		}
 
-		GameManager.GAME_STATUS status;
 		string wordImg = string.Empty;
 
 		if (beforeStatus == GameManager.GAME_STATUS.STAGE_SELECT)
@@ -111,7 +110,6 @@ public class NekoNewsController : MonoBehaviour
 					wordImg = en_word + word.ToString();
 				}
 			}
-			status = GameManager.GAME_STATUS.STAGE_SELECT;
 		}
 
 		// Ads are hidden only when word is 1. CloseNews shows them again.

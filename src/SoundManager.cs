@@ -81,7 +81,7 @@ public partial class SoundManager : MonoBehaviour
 			DontDestroyOnLoad(gameObject);
 
 		// A missing key defaults to 1, so BGM and SE are on at first launch.
-		if (PlayerPrefs.GetInt("soundActive", (int)1) == 1)
+		if (PlayerPrefs.GetInt("soundActive", 1) == 1)
 		{
 			soundEnableFlg = true;
 		}
@@ -295,7 +295,7 @@ public partial class SoundManager : MonoBehaviour
 	public void setSoundActive()
 	{
 		soundEnableFlg = true;
-		PlayerPrefs.SetInt("soundActive", (int)1);
+		PlayerPrefs.SetInt("soundActive", 1);
 		PlayerPrefs.Save();
 	}
 	
@@ -304,7 +304,7 @@ public partial class SoundManager : MonoBehaviour
 		// Disabling stops the music. Enabling does not restart it, and the next PlayBGM call does.
 		StopBGM();
 		soundEnableFlg = false;
-		PlayerPrefs.SetInt("soundActive", (int)0);
+		PlayerPrefs.SetInt("soundActive", 0);
 		PlayerPrefs.Save();
 	}
 	/// <summary>
@@ -313,7 +313,7 @@ public partial class SoundManager : MonoBehaviour
 	public void setSEActive()
 	{
 		seEnableFlg = true;
-		PlayerPrefs.SetInt("seActive", (int)1);
+		PlayerPrefs.SetInt("seActive", 1);
 		PlayerPrefs.Save();
 	}
 	
@@ -321,7 +321,7 @@ public partial class SoundManager : MonoBehaviour
 	{
 		// Disabling does not stop SE that is already playing.
 		seEnableFlg = false;
-		PlayerPrefs.SetInt("seActive", (int)0);
+		PlayerPrefs.SetInt("seActive", 0);
 		PlayerPrefs.Save();
 	}
 	
